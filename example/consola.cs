@@ -23,8 +23,10 @@ static class consola {
 					GameObject.Find (h).transform.SetParent (GameObject.Find (p.Split (':') [0]).transform);
 			foreach (var h in "recordMuere puntosGanados panelAtras panelContinuar panelMuere".Split (' '))
 				GameObject.Find (h).SetActive (false);
-			foreach (var n in "trigger Coin1 Coin2 Coin3 Coin4 Coin5 suelo8 suelo9 suelo10 suelo11 suelo12".Split (' '))
+			foreach (var n in "trigger Coin1 Coin2 Coin3 Coin4 Coin5".Split (' '))
 				new GameObject (n);
+			for (int i = 8; i <= 12; i++)
+				new GameObject ("suelo" + i).AddComponent<suelo> ();
 		},
 	};
 

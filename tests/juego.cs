@@ -70,6 +70,17 @@ public class juego {
 	}
 
 	[Fact]
+	public void baldosasGiranSaltanYCuentan (){
+		var e = corre (aJugar + "touch suelo10\ntap\ntap\ntouch suelo8\ntap\ntouch suelo12\ntap\n");
+		Assert.Contains ("suena baldosa", e [4]);
+		Assert.Contains ("Player (0.5, 0, 0.5) rumbo 90 salto 0", e [4]);
+		Assert.Contains ("Player (1, 0, 0.5) rumbo 90", e [5]);
+		Assert.Contains ("Player (1.5, 0, 1) rumbo 0", e [7]);
+		Assert.Contains ("salto 265", e [9]);
+		Assert.Contains ("baldosasText: 3", e [9]);
+	}
+
+	[Fact]
 	public void muerteGuardaLasMonedasUnaVez (){
 		var e = corre (aJugar + "touch Coin1\ntouch Coin2\ntouch Coin3\ntouch Coin4\ntouch Coin5\ntouch Muerte\nrun 3\n", "skyruncoins=300\nskyrunnv=5");
 		Assert.Contains ("intersticial mostrado", e [8]);
