@@ -168,6 +168,7 @@ public class gameManager : MonoBehaviour {
 				recordMuere.gameObject.SetActive (true);
 				PlayerPrefs.SetInt ("skyrundistancia", baldosasTotales);
 				PlayerPrefs.Save ();
+				characterManager.manager.recorrido = baldosasTotales;
 				PlayS.Instance.enviaRanking (baldosasTotales);
 			}
 
@@ -275,7 +276,8 @@ public class gameManager : MonoBehaviour {
 		if (success) {
 			monedas = monedas + 100;
 			monedasTextMuere.text = monedas.ToString ();
-			PlayerPrefs.SetInt ("skyruncoins", monedas + characterManager.manager.monedas);
+			characterManager.manager.monedas = characterManager.manager.monedas + 100;
+			PlayerPrefs.SetInt ("skyruncoins", characterManager.manager.monedas);
 			PlayerPrefs.Save ();
 			botonVideo.gameObject.SetActive (false);
 			miraVideo.text = language.GetTextValue ("hasganado");

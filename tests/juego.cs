@@ -6,6 +6,7 @@ using Xunit;
 public class juego {
 
 	const string aJugar = "click jugar\nload game\n";
+	const string cincoMonedas = "touch Coin1\ntouch Coin2\ntouch Coin3\ntouch Coin4\ntouch Coin5\n";
 
 	// The printed scenes, one a command; prefs is the playerprefs.txt of earlier runs.
 	static string[] corre (string ordenes, string prefs = "", string idioma = "en_US.UTF-8"){
@@ -82,7 +83,7 @@ public class juego {
 
 	[Fact]
 	public void muerteGuardaLasMonedasUnaVez (){
-		var e = corre (aJugar + "touch Coin1\ntouch Coin2\ntouch Coin3\ntouch Coin4\ntouch Coin5\ntouch Muerte\nrun 3\n", "skyruncoins=300\nskyrunnv=5");
+		var e = corre (aJugar + cincoMonedas + "touch Muerte\nrun 3\n", "skyruncoins=300\nskyrunnv=5");
 		Assert.Contains ("intersticial mostrado", e [8]);
 		Assert.DoesNotContain ("gameManager/monedasText:", e [8]);
 		Assert.DoesNotContain ("Player/cuerpo", e [8]);
@@ -120,16 +121,22 @@ public class juego {
 	}
 
 	[Fact]
-	public void videoDaCienMonedas (){
-		var e = corre (aJugar + "touch Coin1\ntouch Muerte\nclick veVideo\n") [5];
-		Assert.Contains ("panelMuere/monedasTextMuere: 105", e);
-		Assert.Contains ("miraVideo: You won 100 coins!", e);
-		Assert.Contains ("panelMuere/puntosGanados", e);
-		Assert.DoesNotContain ("botonVideo", e);
+	public void videoDaCienMonedasQueSeGuardan (){
+		var e = corre (aJugar + cincoMonedas + "touch Muerte\nclick veVideo\nclick juegaOtraVez\ntouch Muerte\n", "skyruncoins=300");
+		Assert.Contains ("panelMuere/monedasTextMuere: 125", e [9]);
+		Assert.Contains ("miraVideo: You won 100 coins!", e [9]);
+		Assert.Contains ("panelMuere/puntosGanados", e [9]);
+		Assert.DoesNotContain ("botonVideo", e [9]);
+		Assert.Contains ("skyruncoins=425", e [9]);
+		Assert.Contains ("skyruncoins=425", e [11]);
 	}
 
 	[Fact]
-	public void rankingSeMuestra (){
-		Assert.Contains ("ranking:", corre (aJugar + "click ranking\n") [3]);
+	public void recordSoloAlBatirloYEnElRanking (){
+		var e = corre (aJugar + "touch suelo8\ntouch suelo9\ntouch suelo8\ntouch Muerte\nclick ranking\nclick juegaOtraVez\ntouch suelo8\ntouch suelo9\ntouch Muerte\n");
+		Assert.Contains ("recordMuere: New record!", e [6]);
+		Assert.Contains ("ranking: skyrundistancia=3", e [7]);
+		Assert.DoesNotContain ("recordMuere", e [11]);
+		Assert.Contains ("skyrundistancia=3", e [11]);
 	}
 }
