@@ -135,6 +135,7 @@ public class gameManager : MonoBehaviour {
 	void Update() 
 	{
 		if (Input.GetKeyDown (KeyCode.Escape)) {
+			destruyePubli ();
 			Resources.UnloadUnusedAssets ();
 			Application.LoadLevel ("characters");
 		}
