@@ -82,7 +82,7 @@ public class gameManager : MonoBehaviour {
 
 		// The prefab is chosen by characterManager.manager.personaje. The death object is parented
 		// to the player so it moves with it.
-		player = Instantiate (Resources.Load<GameObject> ("Prefabs/" + characterManager.manager.personaje)) as GameObject;
+		player = Instantiate (Resources.Load<GameObject> ("Prefabs/" + characterManager.manager.personaje));
 		player.name = "Player";
 		muerte.transform.SetParent (player.transform);
 
