@@ -282,7 +282,7 @@ public class gameManager : MonoBehaviour {
 			PlayerPrefs.Save ();
 			botonVideo.gameObject.SetActive (false);
 			miraVideo.text = language.GetTextValue ("hasganado");
-			puntosGanados.gameObject.SetActive (true);
+			puntosGanados.SetActive (true);
 		}
 	}
 

@@ -70,7 +70,6 @@ namespace UnityEngine {
 			todos.Add (this);
 		}
 
-		public GameObject gameObject => this;
 		public bool activeInHierarchy => activo && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive (bool a) => activo = a;
 
